@@ -68,7 +68,7 @@ public class drag : UnityEngine.MonoBehaviour
 				this.derecha = this.mi % 6;
 				// Scans right from the cell just past the block's end up to the last cell of its
 				// row; derecha becomes the furthest left-edge column reachable, e.g. mi 12,
-				// comodin 2 with cells 14 and 15 empty gives 15 % 6 - 2 + 1 = 3.
+				// comodin 2 with cells 14 and 15 empty gives 15 % 6 - 2 + 1 = 2.
 				for (int a = this.comodin + this.mi; a < ((this.comodin + this.mi - 1) / 6 + 1) * 6; a++)
 				{
 					if (principal.currentl[a] == 0)

@@ -79,7 +79,7 @@ public class principal : UnityEngine.MonoBehaviour
 			UnityEngine.PlayerPrefs.SetInt("sonido", 1);
 			btutorial = true;
 			int i2 = 0;
-			for (; (i2 < 2040); i2++)
+			for (; (i2 <= 2040); i2++)
 			{
 				UnityEngine.PlayerPrefs.SetInt(System.String.Concat("l", i2), 4);
 			}
@@ -363,7 +363,7 @@ public class principal : UnityEngine.MonoBehaviour
 	}
 	public virtual void goreset()
 	{
-		for (int a = 0; (a < 2040); a++)
+		for (int a = 0; (a <= 2040); a++)
 		{
 			UnityEngine.PlayerPrefs.SetInt(System.String.Concat("l", a), 4);
 		}
