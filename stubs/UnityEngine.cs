@@ -421,11 +421,6 @@ namespace UnityEngine
 			Prefs[key] = value;
 		}
 
-		public static void DeleteAll()
-		{
-			prefs = new Dictionary<string, int>();
-		}
-
 		public static void Save()
 		{
 			File.WriteAllLines(file, Prefs.Select(p => p.Key + " " + p.Value));

@@ -14,13 +14,13 @@ public static class jugador
 	// Launches the game: a fresh install, or a later launch that reads the saved settings.
 	public static string lanza(bool instalado = false)
 	{
+		if (!instalado)
+		{
+			File.Delete("PlayerPrefs.txt");
+		}
 		return salida(() =>
 		{
 			escena.carga();
-			if (!instalado)
-			{
-				PlayerPrefs.DeleteAll();
-			}
 			PlayerLoop.Run(10);
 		});
 	}
