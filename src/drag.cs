@@ -253,7 +253,11 @@ public class drag : UnityEngine.MonoBehaviour
 				}
 				this.mi -= j * 6;
 			}
-			((principal)this.mainc.GetComponent(typeof(principal))).mas_moves();
+			// A block let go on the cell it started from made no move.
+			if (this.posx != this.fx)
+			{
+				((principal)this.mainc.GetComponent(typeof(principal))).mas_moves();
+			}
 			this.mainc.SendMessage("sound",((int)3));
 		}
 	}

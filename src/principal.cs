@@ -404,8 +404,8 @@ public class principal : UnityEngine.MonoBehaviour
 		// Stars 0 to 3 are stored under "l" plus the level number. The value 4 marks a level never
 		// finished, so est_mat needs five entries.
 		UnityEngine.PlayerPrefs.SetInt(System.String.Concat("l", currentN), num_estrellas);
-		// Play resumes from the next level.
-		UnityEngine.PlayerPrefs.SetInt("ultimo", (currentN + 1));
+		// Play resumes from the next level, or from level 2040 once that last one is finished.
+		UnityEngine.PlayerPrefs.SetInt("ultimo", System.Math.Min((currentN + 1), 2040));
 		UnityEngine.PlayerPrefs.SetInt("recien", (UnityEngine.PlayerPrefs.GetInt("recien") + 1));
 		int i = 0;
 		for (; (i < 4); i++)

@@ -59,6 +59,18 @@ public static class jugador
 		return string.Concat(salida(inicio.pantalla).Split('\n').Where(l => Regex.IsMatch(l, "^[.1-5]{6}$")));
 	}
 
+	// Plays level n's listed solution by hand, then presses the ship.
+	public static string resuelve(int n)
+	{
+		string[] pasos = niveles.nivel[2 * n - 1].Split(',');
+		for (int i = 0; (i < pasos.Length); i += 2)
+		{
+			int delta = int.Parse(pasos[i + 1]);
+			haz("drag " + pasos[i] + " " + (Mathf.Abs(delta) > 5 ? delta / 6 : delta));
+		}
+		return haz("drag " + tablero().IndexOf('5') + " 0");
+	}
+
 	public static string nivel(int n)
 	{
 		return niveles.nivel[2 * n - 2].Replace('0', '.');

@@ -97,14 +97,7 @@ public class reglas
 		{
 			haz("tap solution");
 			Assert.Equal(nivel(n), tablero());
-			string[] pasos = niveles.nivel[2 * n - 1].Split(',');
-			for (int i = 0; (i < pasos.Length); i += 2)
-			{
-				int delta = int.Parse(pasos[i + 1]);
-				haz("drag " + pasos[i] + " " + (Mathf.Abs(delta) > 5 ? delta / 6 : delta));
-			}
-			int nave = tablero().IndexOf('5');
-			Assert.Contains("text: Excellent!", haz("drag " + nave + " 0"));
+			Assert.Contains("text: Excellent!", resuelve(n));
 			haz("tap next");
 		}
 	}

@@ -92,6 +92,11 @@ public class trabajos
 		Assert.True(escena.juego.cam_ufo.animation.isPlaying);
 		Assert.Contains("text: Baby - 1", s);
 		Assert.Equal(nivel(1), tablero());
+		// Once the last level is finished, play goes back to it.
+		PlayerPrefs.SetInt("ultimo", 2040);
+		haz("tap home", "tap play");
+		resuelve(2040);
+		Assert.Contains("text: Asian - 255", haz("tap home", "tap play"));
 	}
 
 	[Fact]
@@ -129,6 +134,9 @@ public class trabajos
 		Assert.Contains("Your moves: <color=cyan>1</color>", s);
 		Assert.Equal("............55............3.....3...", tablero());
 		Assert.Equal(tablero(), string.Concat(principal.currentl).Replace('0', '.'));
+		Assert.Equal(2, escena.juego.undos.Count);
+		// A block let go where it started makes no move.
+		Assert.Contains("Your moves: <color=cyan>1</color>", haz("drag 26 0"));
 		Assert.Equal(2, escena.juego.undos.Count);
 	}
 
