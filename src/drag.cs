@@ -157,12 +157,9 @@ public class drag : UnityEngine.MonoBehaviour
 				{
 					this.posx = this.izquierda;
 				}
-				float a = this.posx;
 				Vector3 b = this.transform.position;
-				float c;
-				b.x = c = a;
-				UnityEngine.Vector3 d;
-				this.transform.position = d = b;
+				b.x = this.posx;
+				this.transform.position = b;
 				// Reaching column 4 with f5 counts the winning move and sets fin, so further input
 				// on this block is ignored.
 				if (this.derecha == 4 && this.name == "f5(Clone)")
@@ -187,12 +184,9 @@ public class drag : UnityEngine.MonoBehaviour
 				{
 					this.posx = this.izquierda;
 				}
-				float a = this.posx;
 				Vector3 b = this.transform.position;
-				float c;
-				b.z = c = a;
-				UnityEngine.Vector3 d;
-				this.transform.position = d = b;
+				b.z = this.posx;
+				this.transform.position = b;
 			}
 		}
 	}
@@ -204,12 +198,9 @@ public class drag : UnityEngine.MonoBehaviour
 			if (this.horizontal)
 			{
 				this.posx = UnityEngine.Mathf.Round(this.posx);
-				float a = this.posx;
 				Vector3 b = this.transform.position;
-				float c;
-				b.x = c = a;
-				UnityEngine.Vector3 d;
-				this.transform.position = d = b;
+				b.x = this.posx;
+				this.transform.position = b;
 				// j is the whole-cell shift, valid because posx was rounded and fx is assumed to
 				// sit on a cell.
 				int j = (int)(this.posx - this.fx);
@@ -232,12 +223,9 @@ public class drag : UnityEngine.MonoBehaviour
 			else
 			{
 				this.posx = UnityEngine.Mathf.Round(this.posx);
-				float a = this.posx;
 				Vector3 b = this.transform.position;
-				float c;
-				b.z = c = a;
-				UnityEngine.Vector3 d;
-				this.transform.position = d = b;
+				b.z = this.posx;
+				this.transform.position = b;
 				int j = (int)(this.posx - this.fx);
 				int e = 0;
 				for (int f = this.mi; f < this.mi + this.comodin * 6; f += 6)
