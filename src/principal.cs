@@ -110,13 +110,9 @@ public class principal : UnityEngine.MonoBehaviour
 		{
 			// Alpha fades from 1 down to 0.1 over ten steps of 0.05 s, and then the overlay is
 			// hidden.
-			System.Single a = (1 - (((System.Single) i) * 0.1f));
-			UnityEngine.Color j;
-			System.Single x;
-			j = luz_fade.renderer.material.color;
-			x = (j.a = a);
-			UnityEngine.Color y;
-			luz_fade.renderer.material.color = (y = j);
+			UnityEngine.Color j = luz_fade.renderer.material.color;
+			j.a = (1 - (i * 0.1f));
+			luz_fade.renderer.material.color = j;
 			yield return new UnityEngine.WaitForSeconds(0.05f);
 			i++;
 		}
@@ -509,13 +505,9 @@ public class principal : UnityEngine.MonoBehaviour
 				System.Single k = 0;
 				while ((k > t))
 				{
-					System.Single a = (t2 - k);
-					UnityEngine.Vector3 n;
-					System.Single x;
-					n = temp.transform.position;
-					x = (n.z = a);
-					UnityEngine.Vector3 y;
-					temp.transform.position = (y = n);
+					UnityEngine.Vector3 n = temp.transform.position;
+					n.z = (t2 - k);
+					temp.transform.position = n;
 					yield return new UnityEngine.WaitForSeconds(0.01f);
 					k = (k + (t * 0.1f));
 				}
@@ -525,13 +517,9 @@ public class principal : UnityEngine.MonoBehaviour
 				System.Single z = 0;
 				while ((z < t))
 				{
-					System.Single b = (t2 - z);
-					UnityEngine.Vector3 d;
-					System.Single e;
-					d = temp.transform.position;
-					e = (d.z = b);
-					UnityEngine.Vector3 f;
-					temp.transform.position = (f = d);
+					UnityEngine.Vector3 d = temp.transform.position;
+					d.z = (t2 - z);
+					temp.transform.position = d;
 					yield return new UnityEngine.WaitForSeconds(0.01f);
 					z = (z + (t * 0.1f));
 				}
@@ -539,13 +527,9 @@ public class principal : UnityEngine.MonoBehaviour
 			
 			// After the stepped animation the piece is snapped to the exact target, so float
 			// accumulation leaves no drift. Then its cell index is shifted by delta.
-			System.Single c = (t2 - ((System.Single) (delta / 6)));
-			UnityEngine.Vector3 g;
-			System.Single h;
-			g = temp.transform.position;
-			h = (g.z = c);
-			UnityEngine.Vector3 e2;
-			temp.transform.position = (e2 = g);
+			UnityEngine.Vector3 g = temp.transform.position;
+			g.z = (t2 - (delta / 6));
+			temp.transform.position = g;
 			((drag) temp.GetComponent(typeof(drag))).mi_apoyo = (((drag) temp.GetComponent(typeof(drag))).mi_apoyo + delta);
 		}
 		else
@@ -556,13 +540,9 @@ public class principal : UnityEngine.MonoBehaviour
 				System.Single f2 = 0;
 				while ((f2 <= delta))
 				{
-					System.Single a = (t2 + f2);
-					UnityEngine.Vector3 n;
-					System.Single x;
-					n = temp.transform.position;
-					x = (n.x = a);
-					UnityEngine.Vector3 y;
-					temp.transform.position = (y = n);
+					UnityEngine.Vector3 n = temp.transform.position;
+					n.x = (t2 + f2);
+					temp.transform.position = n;
 					yield return new UnityEngine.WaitForSeconds(0.01f);
 					f2 = (f2 + (delta * 0.1f));
 				}
@@ -572,25 +552,17 @@ public class principal : UnityEngine.MonoBehaviour
 				System.Single z = 0;
 				while ((z >= delta))
 				{
-					System.Single b = (t2 + z);
-					UnityEngine.Vector3 d;
-					System.Single e;
-					d = temp.transform.position;
-					e = (d.x = b);
-					UnityEngine.Vector3 f;
-					temp.transform.position = (f = d);
+					UnityEngine.Vector3 d = temp.transform.position;
+					d.x = (t2 + z);
+					temp.transform.position = d;
 					yield return new UnityEngine.WaitForSeconds(0.01f);
 					z = (z + (delta * 0.1f));
 				}
 			}
 			
-			System.Single c = (t2 + ((System.Single) delta));
-			UnityEngine.Vector3 g;
-			System.Single h;
-			g = temp.transform.position;
-			h = (g.x = c);
-			UnityEngine.Vector3 e2;
-			temp.transform.position = (e2 = g);
+			UnityEngine.Vector3 g = temp.transform.position;
+			g.x = (t2 + delta);
+			temp.transform.position = g;
 			((drag) temp.GetComponent(typeof(drag))).mi_apoyo = (((drag) temp.GetComponent(typeof(drag))).mi_apoyo + delta);
 		}
 	}
