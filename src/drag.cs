@@ -256,10 +256,10 @@ public class drag : UnityEngine.MonoBehaviour
 		print("_____________");
 		for (int i = 0; i < 36; i++)
 		{
-			a = Boo.Lang.Runtime.RuntimeServices.op_Addition(a,principal.currentl[i]);
+			a += principal.currentl[i];
 			if (i % 6 == 5)
 			{
-				a = Boo.Lang.Runtime.RuntimeServices.op_Addition(a,"\n");
+				a += "\n";
 			}
 		}
 		print(a);

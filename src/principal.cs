@@ -1,5 +1,4 @@
 using System.Collections;
-using Boo.Lang;
 
 [System.Serializable]
 public class principal : UnityEngine.MonoBehaviour
@@ -589,13 +588,7 @@ public class principal : UnityEngine.MonoBehaviour
 		{
 			System.String i = null;
 			UnityEngine.MonoBehaviour.print("_____________");
-			int[] j = new int[36];
-			object x;
-			x = undos[a];
-			if (!(x is int[]))
-				x = Boo.Lang.Runtime.RuntimeServices.Coerce(x, typeof(int[]));
-			
-			j = (int[]) x;
+			int[] j = (int[]) undos[a];
 			// This prints each stored board as six rows of six codes.
 			for (int n = 0; (n < 36); n++)
 			{
@@ -639,13 +632,7 @@ public class principal : UnityEngine.MonoBehaviour
 			ymoves--;
 			texto_abajo.text = System.String.Concat(System.String.Concat(System.String.Concat(System.String.Concat("Minimun moves: <color=cyan>", mmoves), "</color>  -  Your moves: <color=cyan>"), ymoves), "</color>");
 			undos.pop();
-			int[] xx = new int[36];
-			object a;
-			a = undos[(undos.Count - 1)];
-			if (!(a is int[]))
-				a = Boo.Lang.Runtime.RuntimeServices.Coerce(a, typeof(int[]));
-			
-			xx = (int[]) a;
+			int[] xx = (int[]) undos[(undos.Count - 1)];
 			int[] inivel = new int[36];
 			i = 0;
 			// The increment clause runs after the body. Each cell is first restored into currentl
@@ -741,19 +728,10 @@ public class principal : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(container.GetChild(i).gameObject);
 		}
 		
-		object dato;
 		// Each level takes two consecutive entries: the board string at 2n-2 and the solution
 		// string at 2n-1. Level 1 uses entries 0 and 1.
-		dato = niveles.nivel[((n * 2) - 2)];
-		if (!(dato is System.String))
-			dato = Boo.Lang.Runtime.RuntimeServices.Coerce(dato, typeof(System.String));
-		
-		System.String tablero = (dato as System.String);
-		dato = niveles.nivel[((n * 2) - 1)];
-		if (!(dato is System.String))
-			dato = Boo.Lang.Runtime.RuntimeServices.Coerce(dato, typeof(System.String));
-		
-		System.String solucion = (dato as System.String);
+		System.String tablero = niveles.nivel[((n * 2) - 2)];
+		System.String solucion = niveles.nivel[((n * 2) - 1)];
 		int[] inivel = new int[36];
 		int[] copia = new int[36];
 		// The board string holds one digit per cell, 36 cells row by row. currentl keeps the raw
