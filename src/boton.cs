@@ -38,9 +38,9 @@ public class boton : UnityEngine.MonoBehaviour
 	{
 		if (!principal.no_jugar)
 		{
-			this.mainc.SendMessage("sound",((int)0));
+			this.mainc.SendMessage("sound",0);
 			// Highlights the button while pressed; the yield lets the tint render for one frame.
-			this.renderer.material.SetColor("_TintColor",new UnityEngine.Vector4(((float)0),0.500000F,((float)1),((float)1)));
+			this.renderer.material.SetColor("_TintColor",new UnityEngine.Vector4(0,0.500000F,1,1));
 			yield return null;
 			// Quick buttons skip the 0.25 s animation delay before the command is sent.
 			if (!this.rapido)

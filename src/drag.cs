@@ -167,9 +167,9 @@ public class drag : UnityEngine.MonoBehaviour
 					((principal)this.mainc.GetComponent(typeof(principal))).mas_moves();
 					this.fin = true;
 					this.StartCoroutine(((principal)this.mainc.GetComponent(typeof(principal))).fin());
-					((UnityEngine.Transform)this.transform.GetChild(1)).animation.Play();
+					this.transform.GetChild(1).animation.Play();
 					yield return new UnityEngine.WaitForSeconds(0.200000F);
-					this.mainc.SendMessage("sound",((int)4));
+					this.mainc.SendMessage("sound",4);
 				}
 			}
 			else
@@ -246,7 +246,7 @@ public class drag : UnityEngine.MonoBehaviour
 			{
 				((principal)this.mainc.GetComponent(typeof(principal))).mas_moves();
 			}
-			this.mainc.SendMessage("sound",((int)3));
+			this.mainc.SendMessage("sound",3);
 		}
 	}
 

@@ -32,8 +32,8 @@ public class mueve_textura : UnityEngine.MonoBehaviour
 		if (this.activa2)
 		{
 			float a = UnityEngine.Time.time * this.velo;
-			this.renderer.material.mainTextureOffset = new UnityEngine.Vector2(-a,((float)0));
-			this.renderer.material.SetTextureOffset("_BumpMap",new UnityEngine.Vector2(a,((float)0)));
+			this.renderer.material.mainTextureOffset = new UnityEngine.Vector2(-a,0);
+			this.renderer.material.SetTextureOffset("_BumpMap",new UnityEngine.Vector2(a,0));
 			// While activa2 is set the scroll speeds up 5 units per second until it passes 4, then
 			// resets to 0.01 and stops itself.
 			this.velo += 5 * UnityEngine.Time.deltaTime;

@@ -67,7 +67,7 @@ public class principal : UnityEngine.MonoBehaviour
 	{
 		jugando = false;
 		UnityEngine.Application.targetFrameRate = 60;
-		UnityEngine.Screen.sleepTimeout = (int) UnityEngine.SleepTimeout.NeverSleep;
+		UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
 		// PlayerPrefs returns 0 for a missing key, so recien == 0 means this is the first launch.
 		if ((UnityEngine.PlayerPrefs.GetInt("recien") == 0))
 		{
@@ -99,7 +99,7 @@ public class principal : UnityEngine.MonoBehaviour
 			tex_sonido.text = "Sound FX off";
 		
 		// Music and sound are stored as 0 or 1 and used directly as volume.
-		ambiente.volume = ((System.Single) musica);
+		ambiente.volume = musica;
 		nivel = new System.String[]{"Baby", "Easy", "Medium", "Hard", "Advanced", "Expert", "Extreme", "Asian"};
 		go_home();
 		yield return new UnityEngine.WaitForSeconds(0.1f);
@@ -123,7 +123,7 @@ public class principal : UnityEngine.MonoBehaviour
 	
 	public virtual void sound(int i)
 	{
-		UnityEngine.AudioSource.PlayClipAtPoint(fx[i], transform.position, ((System.Single) sonido));
+		UnityEngine.AudioSource.PlayClipAtPoint(fx[i], transform.position, sonido);
 	}
 	
 	public virtual void gomusica()
@@ -140,7 +140,7 @@ public class principal : UnityEngine.MonoBehaviour
 		}
 		
 		UnityEngine.PlayerPrefs.SetInt("musica", musica);
-		ambiente.volume = ((System.Single) musica);
+		ambiente.volume = musica;
 	}
 	
 	public virtual void gosonido()
@@ -380,7 +380,7 @@ public class principal : UnityEngine.MonoBehaviour
 		// Stars come from the ratio of minimum moves to actual moves. With mmoves 10, 20 moves
 		// gives 0.5 and one star, 15 gives 0.67 and two, and 25 gives 0.4 and none. Matching the
 		// minimum exactly always gives three.
-		System.Single r = (((((System.Single) mmoves) * 1f) / ((System.Single) ymoves)) * 1f);
+		System.Single r = (((System.Single) mmoves) / ymoves);
 		if ((r > 0.4f))
 		{
 			num_estrellas = 1;
@@ -497,7 +497,7 @@ public class principal : UnityEngine.MonoBehaviour
 		// to be multiples of 6, since delta/6 is integer division.
 		if ((UnityEngine.Mathf.Abs(delta) > 5))
 		{
-			System.Single t = ((System.Single) (delta / 6));
+			System.Single t = (delta / 6);
 			System.Single t2 = temp.transform.position.z;
 			if ((t <= 0))
 			{
@@ -572,7 +572,7 @@ public class principal : UnityEngine.MonoBehaviour
 		ambiente.Play();
 		StartCoroutine(arma(n));
 		cam_ufo.animation.Play();
-		yield return new UnityEngine.WaitForSeconds(((System.Single) 5));
+		yield return new UnityEngine.WaitForSeconds(5);
 		ambiente.clip = fx[2];
 		ambiente.Play();
 		cam_ufo.active = false;
