@@ -1,13 +1,11 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class rota_UFO : MonoBehaviour
 {
     public float velo = 0.01f;
 
-    public rota_UFO() => velo = 0.01f;
     public virtual void Start()
     {
     }
